@@ -995,6 +995,7 @@ public class GOD : MonoBehaviour
         minionAnims = new ArrayList();
 
         combatants = new ArrayList();
+        frontRow = middleRow = backRow = null;
 
         hudBattleIcons[0].gameObject.SetActive(false);
         hudBattleIcons[1].gameObject.SetActive(false);
@@ -1484,8 +1485,6 @@ public class GOD : MonoBehaviour
             return;
         }
 
-        int damage = 0;
-
         bool haveHealer = false;
         foreach(Character c in EnemyParty.instance.party)
         {
@@ -1506,6 +1505,7 @@ public class GOD : MonoBehaviour
             {
                 continue;
             }
+            int damage = 0;
             
             if(c is Champion)
             {
