@@ -71,7 +71,7 @@ public static class Host
                     Console.WriteLine("wait takes seconds: " + line);
                     break;
                 }
-                for (int i = 0; i < Math.Round(seconds * 60); i++)
+                for (double frames = Math.Round(seconds * 60); frames > 0; frames--)
                 {
                     Engine.Frame();
                 }

@@ -78,7 +78,8 @@ public static class Scenes
         GameObject upgrade = Panel("upgradeScreen");
         foreach (GameObject screen in new[] { conscript, delegateScreen, upgrade })
         {
-            Host.AddControl(screen.name.Replace("Screen", ""), Label(screen.name.Replace("Screen", ""), menu.transform, screen.name.Replace("Screen", "")).gameObject, () =>
+            string name = screen.name.Replace("Screen", "");
+            Host.AddControl(name, Label(name, menu.transform, name).gameObject, () =>
             {
                 menu.SetActive(false);
                 screen.SetActive(true);
