@@ -89,35 +89,30 @@ namespace UnityEngine
         static List<MonoBehaviour> Scripts(IEnumerable<GameObject> tops)
         {
             var found = new List<MonoBehaviour>();
-            var stack = new Stack<GameObject>();
-            var list = new List<GameObject>(tops);
-            list.Reverse();
-            list.ForEach(stack.Push);
-            while (stack.Count > 0)
+            foreach (GameObject go in new List<GameObject>(tops))
             {
-                GameObject go = stack.Pop();
-                if (!go.activeSelf)
-                {
-                    continue;
-                }
-                foreach (Component c in go.components)
-                {
-                    if (c is MonoBehaviour b)
-                    {
-                        found.Add(b);
-                    }
-                }
-                var children = new List<Transform>();
-                foreach (Transform child in go.transform)
-                {
-                    children.Add(child);
-                }
-                for (int i = children.Count - 1; i >= 0; i--)
-                {
-                    stack.Push(children[i].gameObject);
-                }
+                Collect(go, found);
             }
             return found;
+        }
+
+        static void Collect(GameObject go, List<MonoBehaviour> found)
+        {
+            if (!go.activeSelf)
+            {
+                return;
+            }
+            foreach (Component c in go.components)
+            {
+                if (c is MonoBehaviour b)
+                {
+                    found.Add(b);
+                }
+            }
+            foreach (Transform child in go.transform)
+            {
+                Collect(child.gameObject, found);
+            }
         }
 
         static void Send(MonoBehaviour b, string message)
