@@ -89,7 +89,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Scripts(IEnumerable<GameObject> tops)
         {
             var found = new List<MonoBehaviour>();
-            foreach (GameObject go in new List<GameObject>(tops))
+            foreach (GameObject go in tops)
             {
                 Collect(go, found);
             }
