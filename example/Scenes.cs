@@ -165,6 +165,7 @@ public static class Scenes
             BattleIcon icon = god.hudBattleIcons[i] = Obj("hud" + (i + 1), god.battleUI.transform).AddComponent<BattleIcon>();
             icon.sprite = icon.gameObject.AddComponent<Image>();
             icon.sprites = sprites;
+            icon.minColor = dim;
             icon.healthBar = Obj("health", icon.transform).AddComponent<Image>();
             icon.staminaBar = Obj("stamina", icon.transform).AddComponent<Image>();
         }

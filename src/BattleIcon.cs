@@ -22,11 +22,12 @@ public class BattleIcon : MonoBehaviour {
         if (imActive)
         {
            
-            // Only one icon stays marked active; the others drop their flag once another is
-            // chosen.
+            // Only one icon stays marked active; the others drop their flag and dim once another
+            // is chosen.
             if (active != this)
             {
                 imActive = false;
+                sprite.color = minColor;
             }
         }
 

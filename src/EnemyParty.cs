@@ -73,9 +73,9 @@ public class EnemyParty : MonoBehaviour {
             // Moves right at marchSpeed, which is 2 units per second.
             this.transform.position = new Vector3(this.transform.position.x + Time.deltaTime * marchSpeed, this.transform.position.y, this.transform.position.z);
         }
-        // Once x reaches -3 the party stops. readyToMarch stays false, so the countdown never runs
-        // again and the march happens only once.
-        if (this.transform.position.x >= -3)
+        // Once x reaches -3 the party stops. readyToMarch stays false, so the countdown and this
+        // stop never run again and the march happens only once.
+        if (readyToMarch && this.transform.position.x >= -3)
         {
             readyToMarch = false;
             marching = false;

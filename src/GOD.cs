@@ -242,7 +242,8 @@ public class GOD : MonoBehaviour
             currentTooltip = string.Empty;
         }
 
-        if (state == STATE.SLEEP)
+        // The blinder keeps fading out after the night screen is left.
+        if (state == STATE.SLEEP || wakingUp)
         {
             slumber();
         }

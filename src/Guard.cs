@@ -47,8 +47,8 @@ public class Guard : MonoBehaviour {
             AudiController.playNo();
             return;
         }
-        // Even a minion already guarding gets refused once the cap is full.
-        if (GOD.defenders >= 2)
+        // A minion already guarding is not refused once the cap is full.
+        if (GOD.defenders >= 2 && GOD.activeMinion.state != Minion.TASKS.guarding)
         {
             AudiController.playNo();
             return;

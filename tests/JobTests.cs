@@ -145,11 +145,11 @@ public class JobTests
         Assert.Equal("A kind sprite has left 50c under your pillow!", Play.Text("nightText"));
         Assert.Equal(60.9f, GOD.cookies, 3);
         Assert.Equal(1, GOD.nightsSurvived);
-        Play.Do("wait 1.5");
-        Assert.Equal(0f, Play.Find("blinder").GetComponent<Image>().color.a);
         Play.Do("click continue");
         Assert.True(Play.Shown("menu"));
         Assert.False(Play.Shown("night"));
+        Play.Do("wait 1.5");
+        Assert.Equal(0f, Play.Find("blinder").GetComponent<Image>().color.a);
     }
 
     [Fact]
@@ -178,6 +178,7 @@ public class JobTests
         Assert.Equal("walk", champion.GetComponent<Animator>().lastTrigger);
         Play.Do("click pick1", "wait 7");
         Assert.Equal(-3f, Play.Find("party0").transform.position.x, 2);
+        Assert.Equal("Attack", champion.GetComponent<Animator>().lastTrigger);
         Assert.Equal(255f - GOD.playerStats.health, float.Parse(Play.Find("redText").GetComponent<Text>().text));
         Assert.True(Play.Find("health").GetComponent<Image>().fillAmount < 1);
         float cookies = GOD.cookies;
