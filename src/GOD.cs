@@ -316,20 +316,20 @@ public class GOD : MonoBehaviour
     public Minion randomMin()
     {
         Minion m1;
-        int temp = UnityEngine.Random.Range(0, 100);
-        if (temp < 20)
+        int roll = UnityEngine.Random.Range(0, 100);
+        if (roll < 20)
         {
             m1 = new Minotaur();
         }
-        else if (temp < 40)
+        else if (roll < 40)
         {
             m1 = new Goblin();
         }
-        else if (temp < 60)
+        else if (roll < 60)
         {
             m1 = new SkeleHealer();
         }
-        else if (temp < 80)
+        else if (roll < 80)
         {
             m1 = new SkeleMage();
         }
@@ -474,10 +474,10 @@ public class GOD : MonoBehaviour
         else
         {
             //Event!
-            int lol = UnityEngine.Random.Range(0, 10);
+            int eventRoll = UnityEngine.Random.Range(0, 10);
             // Cleared before the event roll, so an attack from an earlier night never lingers.
             enemyAttack = -1;
-            switch (lol)
+            switch (eventRoll)
             {
                 case 0:
                     {
@@ -826,7 +826,7 @@ public class GOD : MonoBehaviour
                 if (m.health < 1)
                 {
                     killed.Add(m);
-                    string[] stuff = { " fell down and dropped all of their loot while trying to get away, and died.",
+                    string[] messages = { " fell down and dropped all of their loot while trying to get away, and died.",
                         " tried to sneak into a bank, but the guards executed them.",
                         " now resides inside the stomach of a wild bear.",
                         " died.",
@@ -845,13 +845,13 @@ public class GOD : MonoBehaviour
                         " tried to sneak past a slumbering dragon and ended up in its stomach.",
                         " forgot the way home and was never heard from again.",
                         " fell down a well and could not get back up. This is their life now."};
-                    int index = UnityEngine.Random.Range(0, stuff.Length);
-                    slumberResults.Enqueue(m.name + stuff[index]);
+                    int index = UnityEngine.Random.Range(0, messages.Length);
+                    slumberResults.Enqueue(m.name + messages[index]);
 
                 }
                 else
                 {
-                    string[] stuff = {   "{0} fell down and dropped all of their loot while trying to get away, sustaining {1} damage from the fall",
+                    string[] messages = {   "{0} fell down and dropped all of their loot while trying to get away, sustaining {1} damage from the fall",
                         "{0} tried to sneak into a bank, but the guards caught them and beat them for {1} damage",
                         "{0} decided cursed pirate treasure wasn't worth it after suffering {1} damage from pirate ghosts.",
                         "{0} fell down a well and took {1} damage. They didn't find any loot.",
@@ -869,13 +869,13 @@ public class GOD : MonoBehaviour
                         "{0} failed to produce a shrubbery and received {1} ear damage.",
                         "{0} ran into a wild bear and was mauled for {1} damage while trying to escape. They did not get any of the bear's treasure.",
                         "{0} ran into an angry mob which managed to deal {1} damage before they got away. Sadly, no treasure was collected."};
-                    int index = UnityEngine.Random.Range(0, stuff.Length);
-                    slumberResults.Enqueue(string.Format(stuff[index], m.name, loot));
+                    int index = UnityEngine.Random.Range(0, messages.Length);
+                    slumberResults.Enqueue(string.Format(messages[index], m.name, loot));
                 }
             }
             else
             {
-                string[] stuff = { " ran into a group of adventurers, and slaughtered them all without taking any damage. Sadly they had no loot ",
+                string[] messages = { " ran into a group of adventurers, and slaughtered them all without taking any damage. Sadly they had no loot ",
                     " fell down a cliff, but managed to sustain no damage.",
                     " murdered an entire cave full of trolls. All of their loot was bones and rubbish.",
                     " was caught trying to steal from a legendary hero, but they managed to win an arm wrestling contest and were allowed to leave peacefully.",
@@ -885,8 +885,8 @@ public class GOD : MonoBehaviour
                     " attempted to steal riches from an old house, but it ended up being an enemy stand. They barely escaped with their life.",
                     " attacked the bank guards and defated them only to find the bank was out of money.",
                     " ransacked an entire village, but they had no loot. Your minion almost regrets their actions."};
-                int index = UnityEngine.Random.Range(0, stuff.Length);
-                slumberResults.Enqueue(m.name + stuff[index]);
+                int index = UnityEngine.Random.Range(0, messages.Length);
+                slumberResults.Enqueue(m.name + messages[index]);
             }
 
         }
@@ -899,7 +899,7 @@ public class GOD : MonoBehaviour
                 loot += (int)m.serendipity;
 
                 loot *= 3;
-                string[] stuff = { " found a buried treasure chest with  ",
+                string[] messages = { " found a buried treasure chest with  ",
                     " snuck into the bank and stole  ",
                     " found a golden lamp on the beach and sold it for ",
                     " raided a wealthy farmer's house and pilfered ",
@@ -911,12 +911,12 @@ public class GOD : MonoBehaviour
                     " snuck past a slumbering dragon and stole ",
                     " found a city made of treasure and easily snuck off with ",
                     " captured a prince and managed to ransom him for " };
-                int index = UnityEngine.Random.Range(0, stuff.Length);
-                slumberResults.Enqueue(m.name + stuff[index] + loot + "c.");
+                int index = UnityEngine.Random.Range(0, messages.Length);
+                slumberResults.Enqueue(m.name + messages[index] + loot + "c.");
             }
             else
             {
-                string[] stuff = { " raided a small village and stole  ",
+                string[] messages = { " raided a small village and stole  ",
                     " found a camp of sleeping adventurers and stole  ",
                     " met a generous ogre who gave them ",
                     " broke into a small mansion in the middle of the woods and stole ",
@@ -927,8 +927,8 @@ public class GOD : MonoBehaviour
                     " snuck into the slums and pilfered ",
                     " went to the local tavern and incited a bar fight. After the fight was concluded, the defeated patrons were looted for ",
                     " filled vials with river water and crushed flower petals and scammed the local townsfolk for "};
-                int index = UnityEngine.Random.Range(0, stuff.Length);
-                slumberResults.Enqueue(m.name + stuff[index] + loot + "c.");
+                int index = UnityEngine.Random.Range(0, messages.Length);
+                slumberResults.Enqueue(m.name + messages[index] + loot + "c.");
             }
 
             // Successful raids raise infamy by the same amount as the treasure gained, which
@@ -1486,7 +1486,7 @@ public class GOD : MonoBehaviour
             return;
         }
 
-        bool haveHealer = false;
+        bool haveNonHealer = false;
         foreach(Character c in EnemyParty.instance.party)
         {
             if(c == null || c.stats == null || c.stats.health <= 0)
@@ -1496,7 +1496,7 @@ public class GOD : MonoBehaviour
 
             if(!(c is Healer))
             {
-                haveHealer = true;
+                haveNonHealer = true;
             }
         }
 
@@ -1535,34 +1535,34 @@ public class GOD : MonoBehaviour
             }
             else if(c is Healer)
             {
-                if (haveHealer)
+                if (haveNonHealer)
                 {
-                    int temp = UnityEngine.Random.Range(10, 25);
+                    int amount = UnityEngine.Random.Range(10, 25);
                     float offSetX = -0.6f;
                     float offSetY = 2.0f;
 
                     if (party[0] != null && party[0].stats != null)
                     {
-                        party[0].stats.heal(temp);
-                        addGreenText(offSetX, offSetY, party[0].transform.position, temp.ToString());
+                        party[0].stats.heal(amount);
+                        addGreenText(offSetX, offSetY, party[0].transform.position, amount.ToString());
                     }
 
                     if (party[1] != null && party[1].stats != null)
                     {
-                        party[1].stats.heal(temp);
-                        addGreenText(offSetX, offSetY, party[1].transform.position, temp.ToString());
+                        party[1].stats.heal(amount);
+                        addGreenText(offSetX, offSetY, party[1].transform.position, amount.ToString());
                     }
 
                     if (party[2] != null && party[2].stats != null)
                     {
-                        party[2].stats.heal(temp);
-                        addGreenText(offSetX, offSetY, party[2].transform.position, temp.ToString());
+                        party[2].stats.heal(amount);
+                        addGreenText(offSetX, offSetY, party[2].transform.position, amount.ToString());
                     }
 
                     if (party[3] != null && party[3].stats != null)
                     {
-                        party[3].stats.heal(temp);
-                        addGreenText(offSetX, offSetY, party[3].transform.position, temp.ToString());
+                        party[3].stats.heal(amount);
+                        addGreenText(offSetX, offSetY, party[3].transform.position, amount.ToString());
                     }
                 }
                 else
