@@ -990,7 +990,7 @@ public class GOD : MonoBehaviour
     {
         Vector3 spawnLoc = new Vector3(-15, -0.5f, 0);
         // enemyAttack must already hold a valid index here. At -1 this indexing throws.
-        GameObject temp = Instantiate(AttackParties[enemyAttack], spawnLoc, Quaternion.identity) as GameObject;
+        Instantiate(AttackParties[enemyAttack], spawnLoc, Quaternion.identity);
 
         roundStart = true;
         minionAnims = new ArrayList();
@@ -1057,24 +1057,24 @@ public class GOD : MonoBehaviour
 
         // The rows are spread 2.5 units apart: front at x 0.5, middle at 3.0 and back at 5.5.
         Vector3 spawnLoc = new Vector3(0.5f + (battleRowPicking * 2.5f), -2, 0);
-        GameObject temp = Instantiate(minionsToSpawn[m.imageId], spawnLoc, Quaternion.identity) as GameObject;
+        GameObject minionGO = Instantiate(minionsToSpawn[m.imageId], spawnLoc, Quaternion.identity);
 
-        Animator anim = temp.GetComponent<Animator>();
+        Animator anim = minionGO.GetComponent<Animator>();
 
         // Any pick after the second lands in the back row and replaces whatever was there.
         if(battleRowPicking == 0)
         {
             frontRow = m;
-            frontGO = temp;
+            frontGO = minionGO;
         }
         else if(battleRowPicking == 1)
         {
             middleRow = m;
-            middleGO = temp;
+            middleGO = minionGO;
         }
         else
         {
-            backGO = temp;
+            backGO = minionGO;
             backRow = m;
         }
 

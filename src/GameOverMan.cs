@@ -3,14 +3,13 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public class GameOverMan : MonoBehaviour {
-    UnityEngine.UI.Text gameOverMan;
+    Text gameOverText;
 	// Use this for initialization
 	void Start () {
         // Needs a Text on the same object; the format fills cookies, infamy and nights in index
         // order.
-        gameOverMan = GetComponent<Text>();
-        string texts = string.Format("- Game Over -\n{2} nights survived.\nYour treasure horde had\n {0} cookies\n\nYou attained\n{1} infamy\n\nThanks for playing - Telsanix", (int)GOD.cookies, GOD.infamy, GOD.nightsSurvived);
-        gameOverMan.text = texts;
+        gameOverText = GetComponent<Text>();
+        gameOverText.text = string.Format("- Game Over -\n{2} nights survived.\nYour treasure horde had\n {0} cookies\n\nYou attained\n{1} infamy\n\nThanks for playing - Telsanix", (int)GOD.cookies, GOD.infamy, GOD.nightsSurvived);
     }
 	
 	// Update is called once per frame
