@@ -31,18 +31,18 @@ public class Character : MonoBehaviour {
     /// Moves this character and all its child sprites into one hundred-block of sorting orders.
     /// </summary>
     public void changeLayer(int newBase) {
-        CL(gameObject.transform, newBase);
+        changeLayer(gameObject.transform, newBase);
     }
 
-    public void CL(Transform ob, int newBase) {
-        SpriteRenderer g = ob.GetComponent<SpriteRenderer>();
-        if (g != null) {
+    public void changeLayer(Transform ob, int newBase) {
+        SpriteRenderer spriteRenderer = ob.GetComponent<SpriteRenderer>();
+        if (spriteRenderer != null) {
             // Keeps the last two digits as each part's own offset and swaps in the base. For
             // example, 1037 with base 900 becomes 937.
-            g.sortingOrder = g.sortingOrder % 100 + newBase;
+            spriteRenderer.sortingOrder = spriteRenderer.sortingOrder % 100 + newBase;
         }
         foreach (Transform child in ob.transform) {
-            CL(child, newBase);
+            changeLayer(child, newBase);
         }
     }
 }
