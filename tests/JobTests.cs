@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job, played through the example's scenes and commands.
+/// One test for each thing the player does, played through the example's scenes and commands.
 /// </summary>
 public class JobTests
 {
