@@ -51,15 +51,13 @@ public class Minion
 
     public string getInfo()
     {
-        string myInfo = string.Format("Name: {0}\nCost: {1}\nBeefiness: {2}\nLarceny: {3}\nMathematics: {4}\nZealousness: {5}\nSerendipity: {6}\nQuote: {7}",
+        return string.Format("Name: {0}\nCost: {1}\nBeefiness: {2}\nLarceny: {3}\nMathematics: {4}\nZealousness: {5}\nSerendipity: {6}\nQuote: {7}",
             name, value, statToStr((int)beefiness), statToStr((int)larceny), statToStr((int)mathematics), statToStr((int)zealousness), statToStr((int)serendipity), bio);
-        return myInfo;
     }
     public string getLessInfo()
     {
-        string myInfo = string.Format("Name: {0}\nHP: {1}/{2} STAM: {3}/{4}\nBeefiness: {5}\nLarceny: {6}\nMathematics: {7}\nZealousness: {8}\nSerendipity: {9}\nQuote: {10}",
+        return string.Format("Name: {0}\nHP: {1}/{2} STAM: {3}/{4}\nBeefiness: {5}\nLarceny: {6}\nMathematics: {7}\nZealousness: {8}\nSerendipity: {9}\nQuote: {10}",
             name, (int)health, (int)maxHealth, (int)stamina, (int)maxStamina, statToStr((int)beefiness), statToStr((int)larceny), statToStr((int)mathematics), statToStr((int)zealousness), statToStr((int)serendipity), bio);
-        return myInfo;
     }
 
     protected int randomGoodStat()
